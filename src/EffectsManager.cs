@@ -116,8 +116,8 @@ public class EffectsManager : MonoBehaviour {
             }
 
             if (LightInstance != null) {
-                // Undoes the division, so the intensity runs from 100 to 200, e.g. 50 * 4 = 200.
-                LightInstance.GetComponent<Light>().intensity = randomAlpha * 255.0f * MaxLight;
+                // Follows the alpha within MaxLight, so the intensity runs from about 0.39 to 0.78.
+                LightInstance.GetComponent<Light>().intensity = randomAlpha * MaxLight;
             }
 
             time += randomTime;
